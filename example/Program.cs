@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public static class Program
 {
     static GameObject aimedAt;
-    static (string tag, Func<Transform> target)[] enemyFire;
+    static (string tag, Func<Transform> target)[] enemyFire = { };
     static readonly HashSet<string> reported = new HashSet<string>();
 
     public static void Main()
@@ -23,11 +23,10 @@ public static class Program
         Play(1f);
         Console.WriteLine("Save file: " + Application.persistentDataPath + "/player.dat");
         StageController menu = Object.FindObjectOfType<StageController>();
-        NoRate rate = menu.ratePanel.GetComponent<NoRate>();
         if (menu.ratePanel.activeSelf)
         {
             Console.WriteLine("Rate prompt: Later");
-            rate.OnClickLater();
+            menu.ratePanel.GetComponent<NoRate>().OnClickLater();
             Play(1f);
             menu = Object.FindObjectOfType<StageController>();
         }
@@ -43,7 +42,6 @@ public static class Program
 
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         TankTurretMovement turret = player.GetComponentInChildren<TankTurretMovement>();
-        PlayerDamage playerDamage = player.GetComponent<PlayerDamage>();
         Gun gun = Object.FindObjectOfType<Gun>();
         Gun2 gun2 = Object.FindObjectOfType<Gun2>();
         GunTiger gunTiger = Object.FindObjectOfType<GunTiger>();
@@ -94,7 +92,7 @@ public static class Program
         {
             Host.Frame(0.02f);
             Fly("Bullet", () => aimedAt ? aimedAt.transform : null, true);
-            foreach ((string tag, Func<Transform> target) in enemyFire ?? new (string, Func<Transform>)[0]) Fly(tag, target, !reported.Contains(tag));
+            foreach ((string tag, Func<Transform> target) in enemyFire) Fly(tag, target, !reported.Contains(tag));
         }
     }
 

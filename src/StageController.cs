@@ -17,7 +17,6 @@ public class StageController : MonoBehaviour
     public MyMain myMain;
     public int battlesToRate = 5;
     public int battlesToAds = 3;
-    public float missionFailedDelay = 3f;
 
     // Start is called before the first frame update
     void Start()
@@ -82,7 +81,7 @@ public class StageController : MonoBehaviour
             missionFailedMessage.SetActive(true);
         }
         EndBattle();
-        Invoke("LoadMenu", missionFailedDelay);
+        Invoke("LoadMenu", 3f);
     }
 
     public void CheckScene()
