@@ -62,7 +62,8 @@ public class StageController : MonoBehaviour
                 GameControl.control.levelReached = GameControl.control.levelToLoad;
             }
             GameControl.control.missionCompleted = true;
-            EndBattle();
+            // The killing hit adds its kill bonus after this call, so the battle ends once it is handled.
+            Invoke("EndBattle", 0f);
             if (missionPanel)
             {
                 missionPanel.ToMissionPanel();

@@ -339,10 +339,13 @@ public class StageTests : GameTest
     {
         StageController stage = Stage(game => game.levelToLoad = 1);
         stage.enemyLeft = 1;
-        Game.XPThisMission = 50f;
-        stage.DeleteEnemy();
+        Host.Frame(0.02f);
+        Enemy enemy = Find<KillsToActivate>().enableObject5.GetComponent<Enemy>();
+        enemy.bounceChance = 0f;
+        for (int i = 0; i < 4; i++) Hit(enemy, "Bullet");
+        Host.Frame(0.02f);
         GameControl saved = Saved();
-        Assert.Equal((1, 50f, 1, 1, 1), (saved.levelReached, saved.XPTotal, saved.numberOfBattles, saved.countToRate, saved.tanksDestroyed));
+        Assert.Equal((1, 70f, 1, 1, 1), (saved.levelReached, saved.XPTotal, saved.numberOfBattles, saved.countToRate, saved.tanksDestroyed));
         Assert.True(Game.missionCompleted && stage.missionPanel.endPanel.activeSelf);
         Host.Run(4.1f);
         StageController menu = Find<StageController>();
