@@ -24,6 +24,7 @@ public class Enemy : MonoBehaviour {
 	public GameObject hitText;
 	public float timer;
 	NavMeshAgent navi;
+	float naviSpeed;
 	Gun gun;
 	public bool isDead;
 	public Renderer visible;
@@ -36,10 +37,12 @@ public class Enemy : MonoBehaviour {
 	public GameObject missionEnable1;
 	
 	private void OnEnable () {
-		// Any enemy enabling, including a pooled re-enable, zeroes the shared mission XP total and
-		// saves it.
-		GameControl.control.XPThisMission = 0f;
-		GameControl.control.Save();
+		// Only the enemies there when the stage loads zero the shared mission XP total and save it;
+		// one enabled later in the mission keeps what was earned.
+		if (Time.timeSinceLevelLoad == 0f) {
+			GameControl.control.XPThisMission = 0f;
+			GameControl.control.Save();
+		}
 		// Upgrade levels are read only here, so a change applies from the next enable.
 		bounceChanceLevel = GameControl.control.bounceChanceLevel;
 		CheckBounce();
@@ -59,6 +62,12 @@ public class Enemy : MonoBehaviour {
 		stageControllerScript = stageController.GetComponent<StageController>();
 		navi = GetComponent<NavMeshAgent>();
 		gun = GetComponentInChildren<Gun>();
+		// A killed enemy that is enabled again comes back live: tagged Enemy, moving and firing.
+		if (isDead) {
+			this.gameObject.tag = "Enemy";
+			navi.speed = naviSpeed;
+			gun.enabled = true;
+		}
 		isDead = false;
 	}
 	
@@ -73,8 +82,8 @@ public class Enemy : MonoBehaviour {
 		if (this.gameObject.tag == "Enemy"){
 			Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, contact.normal);
 			Vector3 position = contact.point;
-			// The int overload returns 1 to 99. With bounceChance 15, rolls 1-14 bounce, 16-99
-			// hit, and a roll of exactly 15 does neither.
+			// The int overload returns 1 to 99. With bounceChance 15, rolls 1-15 bounce and 16-99
+			// hit.
 			randomNumber = Random.Range(1, 100);
 			if (other.gameObject.tag == "Bullet" || other.gameObject.tag == "Bullet Friendly"){
 				// Bullets are removed before the roll, so a bounced bullet also disappears.
@@ -99,14 +108,11 @@ public class Enemy : MonoBehaviour {
 				audio.PlayOneShot(hit, 0.7f);
 				
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				// With no free hit effect in the pool, nothing below runs, including the death
-				// check and Save.
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				//For when enemy health is 0 then enemy is Dead to change the tag and play the death explosion
 				if (enemyHealth <= 0)
 				{
@@ -115,15 +121,15 @@ public class Enemy : MonoBehaviour {
 					this.gameObject.tag = "Dead";
 					// The wreck stays visible for 10 s before it is deactivated.
 					Invoke("Disappear", 10f);
+					naviSpeed = navi.speed;
 					navi.speed = 0f;
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosion = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosion == null){
-						return;
+					if (asteroidExplosion != null){
+						asteroidExplosion.transform.position =transform.position;
+						asteroidExplosion.transform.rotation = transform.rotation;
+						asteroidExplosion.SetActive(true);
 					}
-					asteroidExplosion.transform.position =transform.position;
-					asteroidExplosion.transform.rotation = transform.rotation;
-					asteroidExplosion.SetActive(true);
 
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(2f, 10f, 0f, 1f);
 					audio.PlayOneShot(hit, 1.2f);
@@ -139,7 +145,7 @@ public class Enemy : MonoBehaviour {
 				// Saves after every damaging hit, not only on a kill.
 				GameControl.control.Save();
 			}
-			if (other.gameObject.tag == "Bullet" && randomNumber < bounceChance)
+			if (other.gameObject.tag == "Bullet" && randomNumber <= bounceChance)
 			{
 				hitText.SetActive(true);
 				hitText.GetComponent<Text>().text = "Bounce!";

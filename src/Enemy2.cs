@@ -24,6 +24,7 @@ public class Enemy2 : MonoBehaviour {
 	public GameObject hitText;
 	public float timer;
 	NavMeshAgent navi;
+	float naviSpeed;
 	Gun2 gun2;
 	public bool isDead;
 	public Renderer visible;
@@ -36,9 +37,11 @@ public class Enemy2 : MonoBehaviour {
 	public bool enemyCommander;
 	
 	private void OnEnable () {
-		// Every enable, including pooled reuse, zeroes the shared mission XP and saves it.
-		GameControl.control.XPThisMission = 0f;
-		GameControl.control.Save();
+		// Only an enable as the stage loads zeroes the shared mission XP and saves it.
+		if (Time.timeSinceLevelLoad == 0f) {
+			GameControl.control.XPThisMission = 0f;
+			GameControl.control.Save();
+		}
 		// Bounce and damage upgrades are sampled once here and not re-read during play.
 		bounceChanceLevel = GameControl.control.bounceChanceLevel;
 		CheckBounce();
@@ -57,6 +60,12 @@ public class Enemy2 : MonoBehaviour {
 		stageControllerScript = stageController.GetComponent<StageController>();
 		navi = GetComponent<NavMeshAgent>();
 		gun2 = GetComponentInChildren<Gun2>();
+		// A killed enemy that is enabled again comes back live: tagged Enemy, moving and firing.
+		if (isDead) {
+			this.gameObject.tag = "Enemy";
+			navi.speed = naviSpeed;
+			gun2.enabled = true;
+		}
 		isDead = false;
 	}
 	
@@ -71,8 +80,7 @@ public class Enemy2 : MonoBehaviour {
 		if (this.gameObject.tag == "Enemy"){
 			Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, contact.normal);
 			Vector3 position = contact.point;
-			// The result is 1-99. With bounceChance 11, rolls 1-10 bounce, 12-99 hit, and 11
-			// neither damages nor shows "Bounce!".
+			// The result is 1-99. With bounceChance 11, rolls 1-11 bounce and 12-99 hit.
 			randomNumber = Random.Range(1, 100);
 			if (other.gameObject.tag == "Bullet" || other.gameObject.tag == "Bullet Friendly"){
 				// The bullet is disabled whether it hits or bounces.
@@ -97,13 +105,11 @@ public class Enemy2 : MonoBehaviour {
 				audio.PlayOneShot(hit, 0.7f);
 				
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				// An exhausted hit pool ends the handler here, before the death check and Save.
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				//For when enemy health is 0 then enemy is Dead to change the tag and play the death explosion
 				if (enemyHealth <= 0)
 				{
@@ -112,15 +118,15 @@ public class Enemy2 : MonoBehaviour {
 					this.gameObject.tag = "Dead";
 					// The body lingers 10 s before deactivation.
 					Invoke("Disappear", 10f);
+					naviSpeed = navi.speed;
 					navi.speed = 0f;
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosion = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosion == null){
-						return;
+					if (asteroidExplosion != null){
+						asteroidExplosion.transform.position =transform.position;
+						asteroidExplosion.transform.rotation = transform.rotation;
+						asteroidExplosion.SetActive(true);
 					}
-					asteroidExplosion.transform.position =transform.position;
-					asteroidExplosion.transform.rotation = transform.rotation;
-					asteroidExplosion.SetActive(true);
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(2f, 10f, 0f, 1f);
 					audio.PlayOneShot(hit, 1.2f);
@@ -148,7 +154,7 @@ public class Enemy2 : MonoBehaviour {
 				// Progress is saved after each damaging hit.
 				GameControl.control.Save();
 			}
-			if (other.gameObject.tag == "Bullet" && randomNumber < bounceChance)
+			if (other.gameObject.tag == "Bullet" && randomNumber <= bounceChance)
 			{
 				hitText.SetActive(true);
 				hitText.GetComponent<Text>().text = "Bounce!";

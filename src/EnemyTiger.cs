@@ -24,6 +24,7 @@ public class EnemyTiger : MonoBehaviour {
 	public GameObject hitText;
 	public float timer;
 	NavMeshAgent navi;
+	float naviSpeed;
 	GunTiger gunTiger;
 	public bool isDead;
 	public Renderer visible;
@@ -36,9 +37,11 @@ public class EnemyTiger : MonoBehaviour {
 	public bool enemyCommander;
 	
 	private void OnEnable () {
-		// The shared mission XP is zeroed and saved each time this enemy is enabled.
-		GameControl.control.XPThisMission = 0f;
-		GameControl.control.Save();
+		// The shared mission XP is zeroed and saved when this enemy is enabled as the stage loads.
+		if (Time.timeSinceLevelLoad == 0f) {
+			GameControl.control.XPThisMission = 0f;
+			GameControl.control.Save();
+		}
 		// Upgrades are read at enable time only.
 		bounceChanceLevel = GameControl.control.bounceChanceLevel;
 		CheckBounce();
@@ -57,6 +60,12 @@ public class EnemyTiger : MonoBehaviour {
 		stageControllerScript = stageController.GetComponent<StageController>();
 		navi = GetComponent<NavMeshAgent>();
 		gunTiger = GetComponentInChildren<GunTiger>();
+		// A killed enemy that is enabled again comes back live: tagged Enemy, moving and firing.
+		if (isDead) {
+			this.gameObject.tag = "Enemy";
+			navi.speed = naviSpeed;
+			gunTiger.enabled = true;
+		}
 		isDead = false;
 	}
 	
@@ -71,8 +80,7 @@ public class EnemyTiger : MonoBehaviour {
 		if (this.gameObject.tag == "Enemy"){
 			Quaternion rotation = Quaternion.FromToRotation(Vector3.forward, contact.normal);
 			Vector3 position = contact.point;
-			// The roll is 1 to 99. At bounceChance 9, 1-8 bounce, 10-99 hit, and 9 has no effect
-			// beyond removing the bullet.
+			// The roll is 1 to 99. At bounceChance 9, 1-9 bounce and 10-99 hit.
 			randomNumber = Random.Range(1, 100);
 			if (other.gameObject.tag == "Bullet" || other.gameObject.tag == "Bullet Friendly"){
 				// Any bullet that touches the enemy is removed, bounced or not.
@@ -98,13 +106,11 @@ public class EnemyTiger : MonoBehaviour {
 				audio.PlayOneShot(hit, 0.7f);
 				
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				// If the hit pool is empty, the handler returns before the death check and Save.
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				//For when enemy health is 0 then enemy is Dead to change the tag and play the death explosion
 				if (enemyHealth <= 0)
 				{
@@ -113,15 +119,15 @@ public class EnemyTiger : MonoBehaviour {
 					this.gameObject.tag = "Dead";
 					// Deactivates after 10 s, leaving the wreck briefly.
 					Invoke("Disappear", 10f);
+					naviSpeed = navi.speed;
 					navi.speed = 0f;
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosion = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosion == null){
-						return;
+					if (asteroidExplosion != null){
+						asteroidExplosion.transform.position =transform.position;
+						asteroidExplosion.transform.rotation = transform.rotation;
+						asteroidExplosion.SetActive(true);
 					}
-					asteroidExplosion.transform.position =transform.position;
-					asteroidExplosion.transform.rotation = transform.rotation;
-					asteroidExplosion.SetActive(true);
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(2f, 10f, 0f, 1f);
 					audio.PlayOneShot(hit, 1.2f);
@@ -148,7 +154,7 @@ public class EnemyTiger : MonoBehaviour {
 				// Saved after every damaging hit.
 				GameControl.control.Save();
 			}
-			if (other.gameObject.tag == "Bullet" && randomNumber < bounceChance)
+			if (other.gameObject.tag == "Bullet" && randomNumber <= bounceChance)
 			{
 				hitText.SetActive(true);
 				hitText.GetComponent<Text>().text = "Bounce!";

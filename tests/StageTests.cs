@@ -194,13 +194,14 @@ public class StageTests : GameTest
     }
 
     [Theory]
-    [InlineData(typeof(Enemy))]
-    [InlineData(typeof(Enemy2))]
-    [InlineData(typeof(EnemyTiger))]
-    public void EnemiesTakeHitsBounceAndDie(Type kind)
+    [InlineData(typeof(Enemy), typeof(Gun))]
+    [InlineData(typeof(Enemy2), typeof(Gun2))]
+    [InlineData(typeof(EnemyTiger), typeof(GunTiger))]
+    public void EnemiesTakeHitsBounceAndDie(Type kind, Type gunKind)
     {
         StageController stage = Stage();
         dynamic enemy = Find(kind);
+        Behaviour gun = (Behaviour)Find(gunKind);
         Text hitText = ((GameObject)enemy.hitText).GetComponent<Text>();
         enemy.bounceChance = 100f;
         Assert.False(Hit(enemy, "Bullet").activeSelf);
@@ -212,13 +213,17 @@ public class StageTests : GameTest
         Assert.Equal((200f, "Hit!", 10f), ((float)enemy.enemyHealth, hitText.text, Game.XP));
 
         enemy.enemyHealth = 100f;
+        ObjectPooler.current.hitExplosion = ObjectPooler.current.deathExplosion = new ObjectPooler.Pool();
         Hit(enemy, "Bullet");
+        NavMeshAgent navi = ((Component)enemy).GetComponent<NavMeshAgent>();
         Assert.Equal(("Dead", 50f, 50f, 1, 3), ((string)enemy.tag, Game.XP, Game.XPThisMission, Saved().tanksDestroyed, stage.enemyLeft));
-        Assert.Equal(0f, ((Component)enemy).GetComponent<NavMeshAgent>().speed);
+        Assert.Equal((0f, false, true), (navi.speed, gun.enabled, (bool)enemy.isDead));
         Hit(enemy, "Bullet");
         Assert.Equal(3, stage.enemyLeft);
         Host.Run(10.1f);
         Assert.False(((Component)enemy).gameObject.activeSelf);
+        ((Component)enemy).gameObject.SetActive(true);
+        Assert.Equal(("Enemy", 3f, true, false, 50f), ((string)enemy.tag, navi.speed, gun.enabled, (bool)enemy.isDead, Saved().XPThisMission));
     }
 
     [Theory]
