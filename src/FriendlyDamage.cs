@@ -61,23 +61,21 @@ public class FriendlyDamage : MonoBehaviour
 				audio.PlayOneShot(hit, 0.7f);
 				audio.volume = 1f;
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				// The unit is deactivated before the death effect is taken from the pool.
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool == null){
-						return;
+					if (asteroidExplosionPool != null){
+						asteroidExplosionPool.transform.position =transform.position;
+						asteroidExplosionPool.transform.rotation = transform.rotation;
+						asteroidExplosionPool.SetActive(true);
 					}
-					asteroidExplosionPool.transform.position =transform.position;
-					asteroidExplosionPool.transform.rotation = transform.rotation;
-					asteroidExplosionPool.SetActive(true);	
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);
 					
@@ -108,22 +106,20 @@ public class FriendlyDamage : MonoBehaviour
 				audio.PlayOneShot(hit, 0.7f);
 				audio.volume = 1f;
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool == null){
-						return;
+					if (asteroidExplosionPool != null){
+						asteroidExplosionPool.transform.position =transform.position;
+						asteroidExplosionPool.transform.rotation = transform.rotation;
+						asteroidExplosionPool.SetActive(true);
 					}
-					asteroidExplosionPool.transform.position =transform.position;
-					asteroidExplosionPool.transform.rotation = transform.rotation;
-					asteroidExplosionPool.SetActive(true);	
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);
 					
@@ -142,22 +138,20 @@ public class FriendlyDamage : MonoBehaviour
 				audio.PlayOneShot(hit, 0.7f);
 				audio.volume = 1f;
 				GameObject particle = ObjectPooler.current.GetPooledObjectHitExplosion();
-				if (particle == null){
-					return;
+				if (particle != null){
+					particle.transform.position = position;
+					particle.transform.rotation = rotation;
+					particle.SetActive(true);
 				}
-				particle.transform.position = position;
-				particle.transform.rotation = rotation;
-				particle.SetActive(true);						
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
 					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool == null){
-						return;
+					if (asteroidExplosionPool != null){
+						asteroidExplosionPool.transform.position =transform.position;
+						asteroidExplosionPool.transform.rotation = transform.rotation;
+						asteroidExplosionPool.SetActive(true);
 					}
-					asteroidExplosionPool.transform.position =transform.position;
-					asteroidExplosionPool.transform.rotation = transform.rotation;
-					asteroidExplosionPool.SetActive(true);	
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);
 					

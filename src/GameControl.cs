@@ -136,12 +136,14 @@ public class GameControl : MonoBehaviour {
       if(File.Exists(Application.persistentDataPath +"/player.dat"))
       {
         BinaryFormatter bf = new BinaryFormatter();
-        // The binder limits deserialization to PlayerData. Any other type in the file throws, and
-        // Load does not catch the exception.
+        // The binder limits deserialization to PlayerData. Any other type in the file throws; the
+        // file is closed, and Load does not catch the exception.
         bf.Binder = new PlayerDataBinder();
-        FileStream file = File.Open(Application.persistentDataPath + "/player.dat", FileMode.Open);
-        PlayerData data = (PlayerData)bf.Deserialize(file);
-        file.Close();
+        PlayerData data;
+        using (FileStream file = File.Open(Application.persistentDataPath + "/player.dat", FileMode.Open))
+        {
+          data = (PlayerData)bf.Deserialize(file);
+        }
         levelReached = data.levelReached;
         levelToLoad = data.levelToLoad;
         XP = data.XP;

@@ -82,6 +82,7 @@ public class Gun : MonoBehaviour
             // With no live target the body eases back to its parent's rotation, so this object
             // needs a parent transform.
             transform.rotation = Quaternion.Slerp(transform.rotation, transform.parent.rotation, Time.deltaTime * RotationSpeed);
+            hasTarget = false;
         }
 
        

@@ -79,6 +79,7 @@ public class Gun2 : MonoBehaviour
             // Without a live target the body returns toward the parent's rotation, which needs a
             // parent transform.
             transform.rotation = Quaternion.Slerp(transform.rotation, transform.parent.rotation, Time.deltaTime * RotationSpeed);
+            hasTarget = false;
         }
 
 

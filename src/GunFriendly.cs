@@ -54,7 +54,7 @@ public class GunFriendly : MonoBehaviour
             transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, Time.deltaTime * RotationSpeed);
             distance = Vector3.Distance(transform.position, target.position);
 
-            if (shootingDistance > 120)
+            if (distance > shootingDistance)
             {
                 hasTarget = false;
             }
@@ -76,6 +76,7 @@ public class GunFriendly : MonoBehaviour
         {
             // With no live target the unit eases back to its parent's rotation.
             transform.rotation = Quaternion.Slerp(transform.rotation, transform.parent.rotation, Time.deltaTime * RotationSpeed);
+            hasTarget = false;
         }
 
        

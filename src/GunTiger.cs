@@ -78,6 +78,7 @@ public class GunTiger : MonoBehaviour
         {
             // Needs a parent: without a target the body eases back to the parent's rotation.
             transform.rotation = Quaternion.Slerp(transform.rotation, transform.parent.rotation, Time.deltaTime * RotationSpeed);
+            hasTarget = false;
         }
 
        

@@ -38,7 +38,7 @@ public class MissionPanel : MonoBehaviour
         endPanel.SetActive(true);
         colorToFadeTo = new Color(100f, 100f, 100f, 255f);
         // The fade ignores time scale, so it runs even while the game is paused.
-        intro.CrossFadeAlpha(255f, 3f, true);
+        intro.CrossFadeAlpha(1f, 3f, true);
         // Invoke uses scaled time: it fires after four game seconds and never while Time.timeScale
         // is 0.
         Invoke("MisionPanel", 4f);

@@ -78,13 +78,13 @@ public class PlayerDamage : MonoBehaviour
 				audio.PlayOneShot(hit, 0.7f);											//Play the Hit audio after every collision
 				audio.volume = 1.0f;													//Restore the player's audio volume in the event the player died quiet
  
-				// A null from the pool returns early, so the death check below is skipped for this
-				// hit even when health has reached zero.
 				GameObject pooledHit = ObjectPooler.current.GetPooledObjectHitExplosion();		//Get the pooled object hit explosion from ObjectPooler script
-				if (pooledHit == null) return;												//Stop if no hit explosion is available
-				pooledHit.transform.position = position;									//Position the prefab based on position variable
-				pooledHit.transform.rotation = rotation;									//Rotate the prefab based on the rotation variable
-				pooledHit.SetActive(true);													//Activate the prefab
+				if (pooledHit != null)												//Place the hit explosion only when one is available
+				{
+					pooledHit.transform.position = position;									//Position the prefab based on position variable
+					pooledHit.transform.rotation = rotation;									//Rotate the prefab based on the rotation variable
+					pooledHit.SetActive(true);													//Activate the prefab
+				}
 
 				// Health can go below zero here, for example 300 health after four 100 hits is
 				// -100, which still counts as dead.
@@ -99,10 +99,12 @@ public class PlayerDamage : MonoBehaviour
 					gameObject.SetActive(false);												//Deactivate the player object
 																							
 					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();	//Get the pooled object death explosion from ObjectPooler script
-					if (pooledDeath == null) return;												//Stop if no death explosion is available
-					pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
-					pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
-					pooledDeath.SetActive(true);													//Activate the prefab
+					if (pooledDeath != null)												//Show the death explosion only when one is available
+					{
+						pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
+						pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
+						pooledDeath.SetActive(true);													//Activate the prefab
+					}
 
 					CameraShaker.Instance.ShakeOnce(3f, 10f, 0.0f, 1.5f);				//Use the package EZCameraShake to create a camera shake - (magnitude = 3, Roughness = 10, time = 0f, Fade out = 1.5f)
 
@@ -132,10 +134,12 @@ public class PlayerDamage : MonoBehaviour
 				audio.volume = 1.0f;
  
 				GameObject pooledHit = ObjectPooler.current.GetPooledObjectHitExplosion();		//Get the pooled object hit explosion from ObjectPooler script
-				if (pooledHit == null) return;
-				pooledHit.transform.position = position;						//Position the prefab based on position variable
-				pooledHit.transform.rotation = rotation;						//Rotate the prefab based on the rotation variable
-				pooledHit.SetActive(true);										//Activate the prefab
+				if (pooledHit != null)
+				{
+					pooledHit.transform.position = position;						//Position the prefab based on position variable
+					pooledHit.transform.rotation = rotation;						//Rotate the prefab based on the rotation variable
+					pooledHit.SetActive(true);										//Activate the prefab
+				}
 
 				if (playerHealth <= 0f)												//If the player health drops to 0 or below
 				{
@@ -146,10 +150,12 @@ public class PlayerDamage : MonoBehaviour
 					gameObject.SetActive(false);									//Deactivate the player object
 
 					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();	//Get the pooled object death explosion from ObjectPooler script
-					if (pooledDeath == null) return;
-					pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
-					pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
-					pooledDeath.SetActive(true);													//Activate the prefab
+					if (pooledDeath != null)
+					{
+						pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
+						pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
+						pooledDeath.SetActive(true);													//Activate the prefab
+					}
 
 					CameraShaker.Instance.ShakeOnce(3f, 10f, 0.0f, 1.5f);	//Use the package EZCameraShake to create a camera shake - (magnitude = 3, Roughness = 10, time = 0f, Fade out = 1.5f)
 
@@ -179,10 +185,12 @@ public class PlayerDamage : MonoBehaviour
 				audio.volume = 1.0f;
  
 				GameObject pooledHit = ObjectPooler.current.GetPooledObjectHitExplosion();		//Get the pooled object hit explosion from ObjectPooler script
-				if (pooledHit == null) return;
-				pooledHit.transform.position = position;						//Position the prefab based on position variable
-				pooledHit.transform.rotation = rotation;						//Rotate the prefab based on the rotation variable
-				pooledHit.SetActive(true);										//Activate the prefab
+				if (pooledHit != null)
+				{
+					pooledHit.transform.position = position;						//Position the prefab based on position variable
+					pooledHit.transform.rotation = rotation;						//Rotate the prefab based on the rotation variable
+					pooledHit.SetActive(true);										//Activate the prefab
+				}
 
 				if (playerHealth <= 0f)												//If the player health drops to 0 or below
 				{
@@ -193,10 +201,12 @@ public class PlayerDamage : MonoBehaviour
 					gameObject.SetActive(false);									//Deactivate the player object
 
 					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();	//Get the pooled object death explosion from ObjectPooler script
-					if (pooledDeath == null) return;
-					pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
-					pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
-					pooledDeath.SetActive(true);													//Activate the prefab
+					if (pooledDeath != null)
+					{
+						pooledDeath.transform.position = transform.position;							//Position the prefab based on position variable
+						pooledDeath.transform.rotation = transform.rotation;							//Rotate the prefab based on the rotation variable
+						pooledDeath.SetActive(true);													//Activate the prefab
+					}
 
 					CameraShaker.Instance.ShakeOnce(3f, 10f, 0.0f, 1.5f);	//Use the package EZCameraShake to create a camera shake - (magnitude = 3, Roughness = 10, time = 0f, Fade out = 1.5f)
 

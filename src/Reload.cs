@@ -59,6 +59,7 @@ public class Reload : MonoBehaviour
 	{	
 		// Buying at level 10 is held back only by the disabled button, because the cost is 0 there
 		// and this check alone would pass.
+		XP = GameControl.control.XP;								//Take the XP as it stands after any other purchase
 		if (XP >= reloadLevelCost)								//Check the player has enough XP
 		{
 			reloadLevel = reloadLevel + 1;						//Add one to the reload level when bought

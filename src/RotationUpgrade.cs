@@ -45,6 +45,7 @@ public class RotationUpgrade : MonoBehaviour {
 	/// the level cannot pass 5.
 	/// </summary>
 	public void OnClick () {
+		XP = GameControl.control.XP;
 		if (XP >= rotationLevelCost) {
 			rotationLevel = rotationLevel + 1;
 			rotationLevelText.text = rotationLevel.ToString ();

@@ -44,6 +44,7 @@ public class SpeedUpgrade : MonoBehaviour {
 
 	public void OnClick () {
 		// Example: 7000 XP at level 1 (price 6000) leaves 1000 XP and level 2.
+		XP = GameControl.control.XP;
 		if (XP >= speedLevelCost) {
 			speedLevel = speedLevel + 1;
 			speedLevelText.text = speedLevel.ToString ();

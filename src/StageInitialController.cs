@@ -355,11 +355,16 @@ public class StageInitialController : MonoBehaviour {
 			l48.interactable = true;
 			l47Image.SetActive (true);
 		}
-		// The chain stops at 48: l48Image is shown but no later stage is unlocked, so l49, l50 and
-		// their markers are never enabled by this method.
 		if (levelCleared >= 48) {
-
+			l49.interactable = true;
 			l48Image.SetActive (true);
+		}
+		if (levelCleared >= 49) {
+			l50.interactable = true;
+			l49Image.SetActive (true);
+		}
+		if (levelCleared >= 50) {
+			l50Image.SetActive (true);
 		}
 
 	}

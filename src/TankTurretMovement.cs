@@ -174,8 +174,8 @@ public class TankTurretMovement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Needs a pooled bullet and muzzle effect; if the pool returns none, nothing after that point
-	/// runs, so the reload timer is not reset.
+	/// Needs a pooled bullet; if the pool returns none, nothing after that point runs, so the reload
+	/// timer is not reset.
 	/// </summary>
 	void Shooting() {
 		GameObject bullet = ObjectPooler.current.GetPooledObject ();
@@ -187,12 +187,11 @@ public class TankTurretMovement : MonoBehaviour {
 		bullet.SetActive (true);
 
 		GameObject bulletFire = ObjectPooler.current.GetPooledObjectMuzzleFire ();
-		if (bulletFire == null) {
-			return;
+		if (bulletFire != null) {
+			bulletFire.transform.position = spawn.position;
+			bulletFire.transform.rotation = spawn.rotation;
+			bulletFire.SetActive (true);
 		}
-		bulletFire.transform.position = spawn.position;
-		bulletFire.transform.rotation = spawn.rotation;
-		bulletFire.SetActive (true);
 		audio.PlayOneShot (shoot, 0.7f);
 		timer = 0f;
 		ReloadSlider.value = timer;

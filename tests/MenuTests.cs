@@ -55,8 +55,7 @@ public class MenuTests : GameTest
         menu.missionScreen.SetActive(false);
         Game.levelReached = 50;
         menu.missionScreen.SetActive(true);
-        Assert.True(stages.l48.interactable && stages.l48Image.activeSelf);
-        Assert.False(stages.l49.interactable || stages.l49Image.activeSelf || stages.l50.interactable);
+        Assert.True(stages.l48.interactable && stages.l49.interactable && stages.l50.interactable && stages.l50Image.activeSelf);
     }
 
     [Fact]
@@ -82,14 +81,16 @@ public class MenuTests : GameTest
     public void ReloadUpgradeSpendsXPUpToTheTopLevel()
     {
         Load(0);
+        Game.XP = 1999f;
+        Load(0);
         Reload reload = Find<Reload>();
-        Game.XP = reload.XP = 999f;
+        Find<RotationUpgrade>().OnClick();
         reload.OnClick();
         Assert.Equal((0, "1000", 999f), (Saved().reloadLevel, reload.reloadLevelCostText.text, Game.XP));
 
         int[] costs = { 1000, 3000, 4000, 6000, 8000, 10000, 14000, 18000, 24000, 30000 };
         string[] reloadTimes = { "1.9", "1.8", "1.7", "1.6", "1.5", "1.4", "1.3", "1.2", "1.1", "1" };
-        reload.XP = costs.Sum() + 5;
+        Game.XP = costs.Sum() + 5;
         for (int level = 1; level <= 10; level++)
         {
             Assert.Equal(costs[level - 1].ToString(), reload.reloadLevelCostText.text);
@@ -105,13 +106,15 @@ public class MenuTests : GameTest
     public void RotationUpgradeSpendsXPUpToTheTopLevel()
     {
         Load(0);
+        Game.XP = 2999f;
+        Load(0);
         RotationUpgrade rotation = Find<RotationUpgrade>();
-        rotation.XP = 999f;
+        Find<SpeedUpgrade>().OnClick();
         rotation.OnClick();
-        Assert.Equal((0, "1000", "22"), (Saved().rotationLevel, rotation.rotationLevelCostText.text, rotation.rotationKeyboardText.text));
+        Assert.Equal((0, 999f, "1000", "22"), (Saved().rotationLevel, Saved().XP, rotation.rotationLevelCostText.text, rotation.rotationKeyboardText.text));
 
         int[] costs = { 1000, 3000, 5000, 7000, 10000 };
-        rotation.XP = costs.Sum();
+        Game.XP = costs.Sum();
         for (int level = 1; level <= 5; level++)
         {
             Assert.Equal(costs[level - 1].ToString(), rotation.rotationLevelCostText.text);
@@ -127,13 +130,15 @@ public class MenuTests : GameTest
     public void SpeedUpgradeSpendsXPUpToTheTopLevel()
     {
         Load(0);
+        Game.XP = 2999f;
+        Load(0);
         SpeedUpgrade speed = Find<SpeedUpgrade>();
-        speed.XP = 1999f;
+        Find<RotationUpgrade>().OnClick();
         speed.OnClick();
-        Assert.Equal((0, "2000", "24"), (Saved().speedLevel, speed.speedLevelCostText.text, speed.speedHPText.text));
+        Assert.Equal((0, 1999f, "2000", "24"), (Saved().speedLevel, Saved().XP, speed.speedLevelCostText.text, speed.speedHPText.text));
 
         int[] costs = { 2000, 6000, 10000, 15000 };
-        speed.XP = costs.Sum();
+        Game.XP = costs.Sum();
         for (int level = 1; level <= 4; level++)
         {
             Assert.Equal(costs[level - 1].ToString(), speed.speedLevelCostText.text);

@@ -186,11 +186,14 @@ public class StageTests : GameTest
     [InlineData("Bullet Enemy Tiger")]
     public void TheSpecialBulletKillsThePlayerAtOnce(string bulletTag)
     {
-        Stage(game => game.armourLevel = 5);
+        StageController stage = Stage(game => game.armourLevel = 5);
         Game.specialBullet = true;
         PlayerDamage player = Find<PlayerDamage>();
+        ObjectPooler.current.hitExplosion = ObjectPooler.current.deathExplosion = new ObjectPooler.Pool();
         Hit(player, bulletTag);
         Assert.False(player.gameObject.activeSelf || Game.specialBullet);
+        Host.Run(5.1f);
+        Assert.True(stage.missionFailedMessage.activeSelf);
     }
 
     [Theory]
@@ -320,6 +323,7 @@ public class StageTests : GameTest
         StageController stage = Stage();
         Game.defendFriend = defend;
         FriendlyDamage friend = Find<FriendlyDamage>();
+        ObjectPooler.current.hitExplosion = ObjectPooler.current.deathExplosion = new ObjectPooler.Pool();
         Hit(friend, "Bullet Enemy Tiger");
         Hit(friend, "Bullet Enemy Tiger");
         Assert.False(friend.gameObject.activeSelf);
