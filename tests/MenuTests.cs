@@ -55,7 +55,7 @@ public class MenuTests : GameTest
         menu.missionScreen.SetActive(false);
         Game.levelReached = 50;
         menu.missionScreen.SetActive(true);
-        Assert.True(stages.l48.interactable && stages.l49.interactable && stages.l50.interactable && stages.l50Image.activeSelf);
+        Assert.True(stages.l48.interactable && stages.l48Image.activeSelf && stages.l49.interactable && stages.l50.interactable && stages.l50Image.activeSelf);
     }
 
     [Fact]
