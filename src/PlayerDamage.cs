@@ -93,7 +93,6 @@ public class PlayerDamage : MonoBehaviour
 					GameControl.control.playerIsDead = true;									//Tell the GameControl script that the player is dead
 					GameControl.control.timesDied ++;											//Register that the player has died and +1 to the times died value
 					GameControl.control.Save();													//Save the times died value
-					GameObject asteroidE = asteroidExplosion;									//Get the asteroid explosion prefab
 					// The player object is disabled before the death explosion is taken from the
 					// pool, but transform.position still reads correctly on an inactive object.
 					gameObject.SetActive(false);												//Deactivate the player object
@@ -146,7 +145,6 @@ public class PlayerDamage : MonoBehaviour
 					GameControl.control.playerIsDead = true;						//Tell the GameControl script that the playewr is dead
 					GameControl.control.timesDied ++;								//Register that the player has died and +1 to the times died value
 					GameControl.control.Save();										//Save the times died value
-					GameObject asteroidE = asteroidExplosion;						//Get the asteroid explosion prefab
 					gameObject.SetActive(false);									//Deactivate the player object
 
 					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();	//Get the pooled object death explosion from ObjectPooler script
@@ -197,7 +195,6 @@ public class PlayerDamage : MonoBehaviour
 					GameControl.control.playerIsDead = true;						//Tell the GameControl script that the playewr is dead
 					GameControl.control.timesDied ++;								//Register that the player has died and +1 to the times died value
 					GameControl.control.Save();										//Save the times died value
-					GameObject asteroidE = asteroidExplosion;						//Get the asteroid explosion prefab
 					gameObject.SetActive(false);									//Deactivate the player object
 
 					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();	//Get the pooled object death explosion from ObjectPooler script
@@ -266,37 +263,37 @@ public class PlayerDamage : MonoBehaviour
 		if (armourLevel == 0)						//if armour level is 0
 		{
 			playerStartingHealth = 300f;			//Set starting health to 300
-			playerHealthSlider.maxValue = 300f;		//Set the max value in the Health UI slider to 300
+			playerHealthSlider.maxValue = playerStartingHealth;		//Set the max value in the Health UI slider to 300
 		}
 
 		if (armourLevel == 1)
 		{
 			playerStartingHealth = 350f;
-			playerHealthSlider.maxValue = 350f;
+			playerHealthSlider.maxValue = playerStartingHealth;
 		}
 
 		if (armourLevel == 2)
 		{
 			playerStartingHealth = 400f;
-			playerHealthSlider.maxValue = 400f;
+			playerHealthSlider.maxValue = playerStartingHealth;
 		}
 
 		if (armourLevel == 3)
 		{
 			playerStartingHealth = 450f;
-			playerHealthSlider.maxValue = 450f;
+			playerHealthSlider.maxValue = playerStartingHealth;
 		}
 
 		if (armourLevel == 4)
 		{
 			playerStartingHealth = 500f;
-			playerHealthSlider.maxValue = 500f;
+			playerHealthSlider.maxValue = playerStartingHealth;
 		}
 
 		if (armourLevel == 5)
 		{
 			playerStartingHealth = 600f;
-			playerHealthSlider.maxValue = 600f;
+			playerHealthSlider.maxValue = playerStartingHealth;
 		}
 	}
 }

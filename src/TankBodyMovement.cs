@@ -61,7 +61,6 @@ public class TankBodyMovement : MonoBehaviour {
 	/// faster. Turning is disabled while W or S is held.
 	/// </summary>
 	public void Rotate(){
-		Vector3 dir = Input.acceleration;
 		float moveHorizontal = Input.GetAxis ("Horizontal");
 		moveHorizontalStick = CrossPlatformInputManager.GetAxis ("Horizontal");
 		if (!Input.GetKey (KeyCode.W)) {

@@ -73,7 +73,6 @@ public class TankTurretMovement : MonoBehaviour {
 	}
 
 	public void Rotate() {
-		Vector3 dir = Input.acceleration;
 		if (Input.GetKey (KeyCode.LeftArrow)) {
 			transform.Rotate(0, -rotationKeyboard * Time.deltaTime , 0);
 		}
@@ -105,7 +104,6 @@ public class TankTurretMovement : MonoBehaviour {
 				}
 			}
 		}
-			float step = Time.deltaTime * RotationSpeed;
 		
 			if (canRotate) {
 				LookAt ();
@@ -146,7 +144,6 @@ public class TankTurretMovement : MonoBehaviour {
 
 				}
 			}
-			float step = Time.deltaTime * RotationSpeed;
 
 			if (canRotate) {
 				LookAt ();
