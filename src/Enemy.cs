@@ -124,11 +124,11 @@ public class Enemy : MonoBehaviour {
 					naviSpeed = navi.speed;
 					navi.speed = 0f;
 					//NEW EXPLOSIONS
-					GameObject asteroidExplosion = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosion != null){
-						asteroidExplosion.transform.position =transform.position;
-						asteroidExplosion.transform.rotation = transform.rotation;
-						asteroidExplosion.SetActive(true);
+					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();
+					if (pooledDeath != null){
+						pooledDeath.transform.position =transform.position;
+						pooledDeath.transform.rotation = transform.rotation;
+						pooledDeath.SetActive(true);
 					}
 
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(2f, 10f, 0f, 1f);

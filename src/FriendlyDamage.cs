@@ -70,11 +70,11 @@ public class FriendlyDamage : MonoBehaviour
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
-					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool != null){
-						asteroidExplosionPool.transform.position =transform.position;
-						asteroidExplosionPool.transform.rotation = transform.rotation;
-						asteroidExplosionPool.SetActive(true);
+					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();
+					if (pooledDeath != null){
+						pooledDeath.transform.position =transform.position;
+						pooledDeath.transform.rotation = transform.rotation;
+						pooledDeath.SetActive(true);
 					}
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);
@@ -114,11 +114,11 @@ public class FriendlyDamage : MonoBehaviour
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
-					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool != null){
-						asteroidExplosionPool.transform.position =transform.position;
-						asteroidExplosionPool.transform.rotation = transform.rotation;
-						asteroidExplosionPool.SetActive(true);
+					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();
+					if (pooledDeath != null){
+						pooledDeath.transform.position =transform.position;
+						pooledDeath.transform.rotation = transform.rotation;
+						pooledDeath.SetActive(true);
 					}
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);
@@ -146,11 +146,11 @@ public class FriendlyDamage : MonoBehaviour
 				if (playerHealth <= 0){
 					this.gameObject.SetActive(false);
 					//NEW EXPLOSIONS
-					GameObject asteroidExplosionPool = ObjectPooler.current.GetPooledObjectDeathExplosion();
-					if (asteroidExplosionPool != null){
-						asteroidExplosionPool.transform.position =transform.position;
-						asteroidExplosionPool.transform.rotation = transform.rotation;
-						asteroidExplosionPool.SetActive(true);
+					GameObject pooledDeath = ObjectPooler.current.GetPooledObjectDeathExplosion();
+					if (pooledDeath != null){
+						pooledDeath.transform.position =transform.position;
+						pooledDeath.transform.rotation = transform.rotation;
+						pooledDeath.SetActive(true);
 					}
 					
 					EZCameraShake.CameraShaker.Instance.ShakeOnce(3f, 10f, 0, 1.5f);

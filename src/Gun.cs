@@ -95,7 +95,7 @@ public class Gun : MonoBehaviour
     /// </summary>
     Transform FindTargets()
     {
-        float fastestDist = radius;
+        float closestDist = radius;
         Transform theTarget = null;
 
         // Checks to see if theres a viable target within the radius
@@ -108,9 +108,9 @@ public class Gun : MonoBehaviour
             {
                 float currDist = Vector3.Distance(transform.position, entities.transform.position);
 
-                if (currDist < fastestDist)
+                if (currDist < closestDist)
                 {
-                    fastestDist = currDist;
+                    closestDist = currDist;
                     theTarget = entities.transform;
                 }
 

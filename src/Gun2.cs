@@ -92,7 +92,7 @@ public class Gun2 : MonoBehaviour
     /// </summary>
     Transform FindTargets()
     {
-        float fastestDist = radius;
+        float closestDist = radius;
         Transform theTarget = null;
 
         // Checks to see if theres a viable target within the radius
@@ -104,9 +104,9 @@ public class Gun2 : MonoBehaviour
             {
                 float currDist = Vector3.Distance(transform.position, entities.transform.position);
 
-                if (currDist < fastestDist)
+                if (currDist < closestDist)
                 {
-                    fastestDist = currDist;
+                    closestDist = currDist;
                     theTarget = entities.transform;
                 }
 

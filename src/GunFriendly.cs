@@ -88,7 +88,7 @@ public class GunFriendly : MonoBehaviour
     /// </summary>
     Transform FindTargets()
     {
-        float fastestDist = radius;
+        float closestDist = radius;
         Transform theTarget = null;
 
         // Checks to see if theres a viable target within the radius
@@ -100,9 +100,9 @@ public class GunFriendly : MonoBehaviour
             {
                 float currDist = Vector3.Distance(transform.position, entities.transform.position);
 
-                if (currDist < fastestDist)
+                if (currDist < closestDist)
                 {
-                    fastestDist = currDist;
+                    closestDist = currDist;
                     theTarget = entities.transform;
                 }
 

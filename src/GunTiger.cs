@@ -91,7 +91,7 @@ public class GunTiger : MonoBehaviour
     /// </summary>
     Transform FindTargets()
     {
-        float fastestDist = radius;
+        float closestDist = radius;
         Transform theTarget = null;
 
         // Checks to see if theres a viable target within the radius
@@ -103,9 +103,9 @@ public class GunTiger : MonoBehaviour
             {
                 float currDist = Vector3.Distance(transform.position, entities.transform.position);
 
-                if (currDist < fastestDist)
+                if (currDist < closestDist)
                 {
-                    fastestDist = currDist;
+                    closestDist = currDist;
                     theTarget = entities.transform;
                 }
 

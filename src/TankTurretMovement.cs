@@ -29,7 +29,7 @@ public class TankTurretMovement : MonoBehaviour {
 	public bool useTouch;
 	private float camRayLength = 500f;
 	private Vector3 playerToMouse;
-	private Quaternion newRotatation;
+	private Quaternion newRotation;
 	private bool canShoot;
 	private bool canRotate;
 	private AudioSource audio;
@@ -99,7 +99,7 @@ public class TankTurretMovement : MonoBehaviour {
 							// turret gives a zero vector for LookRotation.
 							playerToMouse = floorHit.point - transform.position;
 							playerToMouse.y = 0;
-							newRotatation = Quaternion.LookRotation (playerToMouse);
+							newRotation = Quaternion.LookRotation (playerToMouse);
 					}
 				}
 			}
@@ -110,7 +110,7 @@ public class TankTurretMovement : MonoBehaviour {
 			}
 		
 			// Fires within 3 degrees for touch, 2 degrees for mouse.
-			float angle = Quaternion.Angle (transform.rotation, newRotatation);
+			float angle = Quaternion.Angle (transform.rotation, newRotation);
 			if (angle < 3f) {
 				if (canShoot) { 
 					if (timer > timeBetweenBullets) {
@@ -139,7 +139,7 @@ public class TankTurretMovement : MonoBehaviour {
 						}
 						playerToMouse = floorHit.point - transform.position;
 						playerToMouse.y = 0;
-						newRotatation = Quaternion.LookRotation (playerToMouse);
+						newRotation = Quaternion.LookRotation (playerToMouse);
 					}
 
 				}
@@ -149,7 +149,7 @@ public class TankTurretMovement : MonoBehaviour {
 				LookAt ();
 			}
 
-			float angle = Quaternion.Angle (transform.rotation, newRotatation);
+			float angle = Quaternion.Angle (transform.rotation, newRotation);
 			if (angle < 2f) {
 				if (canShoot) {
 					if (timer > timeBetweenBullets) {
@@ -211,7 +211,7 @@ public class TankTurretMovement : MonoBehaviour {
 	void LookAt(){
 		float step = Time.deltaTime * RotationSpeed;
 
-		transform.rotation = Quaternion.Slerp (transform.rotation,  newRotatation, step);
+		transform.rotation = Quaternion.Slerp (transform.rotation,  newRotation, step);
 	}
 
 	/// <summary>
